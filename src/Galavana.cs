@@ -432,7 +432,7 @@ public class Galavana : MonoBehaviour
 					int prikazan = PlayerPrefs.GetInt("brojprikaza");
 					
 					prikazan++;
-					
+					PlayerPrefs.SetInt("brojprikaza",prikazan);
 					if(prikazan<6)
 					{
 						HolderRate.SetActive(true);
