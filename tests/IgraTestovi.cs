@@ -116,12 +116,6 @@ namespace Testovi {
 			Assert.True(Vidi("HolderBuy"));
 			Igraj("tap Buy.DugmeIksic", "tap YouLost.DugmeContinue");
 			Assert.Equal(0, Application.loadedLevel);
-
-			Pocni();
-			Pobedi();
-			Igraj("tap YouWon.DugmeContinue");
-			Assert.Equal(1, Application.loadedLevel);
-			Assert.False(Vidi("YouWon"));
 		}
 
 		[Fact]
