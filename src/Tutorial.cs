@@ -61,6 +61,7 @@ public class Tutorial : MonoBehaviour {
        {
 			GameObject.Find ("Kupi").SendMessage ("Obustavi");
 			Tutorial1.SetActive(true);
+			Tutorial2.SetActive(false);
 			Tutorial3.SetActive(false);
 		    if(PlayerPrefs.GetInt ("inapp")!=1){
 				HolderZaTekstove.SetActive(true);

@@ -76,8 +76,10 @@ namespace Testovi {
 			Assert.True(Vidi("Tutorial1"));
 			Igraj("tap Tutorial.DugmeBack");
 			Assert.False(Vidi("HolderTutorijal"));
-			Igraj("tap DugmeTutorial", "back");
+			Igraj("tap DugmeTutorial", "tap DugmeForw", "back");
 			Assert.False(Vidi("HolderTutorijal"));
+			Igraj("tap DugmeTutorial");
+			Assert.False(Vidi("Tutorial2"));
 		}
 
 		[Fact]
