@@ -10,7 +10,7 @@ public class HSController : MonoBehaviour {
 	public string highscoreURL = "http://scores.example/testigrice/display.php";
 	
 	void Start () {
-		GetMD5HashString("opremdobro");
+		GetSHA1HashString("opremdobro");
 	}
 	
 	// remember to use StartCoroutine when calling this function!
@@ -46,12 +46,12 @@ public class HSController : MonoBehaviour {
 	
 	 
 	
-	public static string GetMD5HashString(string unhashed)
+	public static string GetSHA1HashString(string unhashed)
     {
 		Debug.Log("Generating SHA1 hash value from: \"" + unhashed + "\"");
 	  	byte[] unhashedBytes = Encoding.ASCII.GetBytes(unhashed);
-		SHA1 stateRule = SHA1.Create();
-        byte[] hashedBytes = stateRule.ComputeHash(unhashedBytes);
+		SHA1 sha1 = SHA1.Create();
+        byte[] hashedBytes = sha1.ComputeHash(unhashedBytes);
     	
 		
 		StringBuilder sb = new StringBuilder();

@@ -39,7 +39,7 @@ namespace Testovi {
 		[Fact]
 		public void HSControllerIspisujeSha1() {
 			Assert.Contains("sha1 : 45bef2b9709ecec38766f984106d24bea6fb5ec5", Pocni());
-			Assert.Equal("45bef2b9709ecec38766f984106d24bea6fb5ec5", HSController.GetMD5HashString("opremdobro"));
+			Assert.Equal("45bef2b9709ecec38766f984106d24bea6fb5ec5", HSController.GetSHA1HashString("opremdobro"));
 		}
 	}
 }
