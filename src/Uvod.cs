@@ -204,8 +204,8 @@ public class Uvod : MonoBehaviour {
 			RaycastHit hit;
 			// Buttons are found by raycasting against their colliders, so each button needs a
 			// collider to be tapped.
-			Ray kike=Camera.main.ScreenPointToRay(Input.mousePosition);
-			if(Physics.Raycast(kike,out hit)){
+			Ray ray=Camera.main.ScreenPointToRay(Input.mousePosition);
+			if(Physics.Raycast(ray,out hit)){
 				if(hit.transform==DugmePlay.transform){
 					GameObject.Find("Kupi").SendMessage("Obustavi");
 					Application.LoadLevel(1);

@@ -86,8 +86,8 @@ public class YouWon : MonoBehaviour {
 		
 		if(Input.GetMouseButtonDown(0)){
 			RaycastHit hit;
-			Ray kike=Camera.main.ScreenPointToRay(Input.mousePosition);
-			if(Physics.Raycast(kike,out hit)){
+			Ray ray=Camera.main.ScreenPointToRay(Input.mousePosition);
+			if(Physics.Raycast(ray,out hit)){
 				if(hit.transform==iksic.transform){
 					// Gameplay may have paused time, so the time scale is set back to 1 before any
 					// scene loads.
