@@ -8,10 +8,8 @@ public class DugmeGlobal : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		Mesh mesh=new Mesh();
-		MeshFilter mf=new MeshFilter();
-		mf=(MeshFilter)gameObject.GetComponent("MeshFilter");
-		mesh=mf.mesh;
+		MeshFilter mf=(MeshFilter)gameObject.GetComponent("MeshFilter");
+		Mesh mesh=mf.mesh;
 		
 		Vector2 ptA=new Vector2(0,0.21f);
 		Vector2 ptB=new Vector2(0.46f,0.21f);

@@ -21,10 +21,8 @@ public class SkriptaZaBoje : MonoBehaviour {
 		velicinaX=velicinaX/velicinaslike;
 		velicinaY=velicinaY/velicinaslike;
 		
-		Mesh mesh=new Mesh();
-		MeshFilter mf=new MeshFilter();
-		mf=(MeshFilter)gameObject.GetComponent("MeshFilter");
-		mesh=mf.mesh;
+		MeshFilter mf=(MeshFilter)gameObject.GetComponent("MeshFilter");
+		Mesh mesh=mf.mesh;
 		
 		Vector2 ptA=new Vector2(pocetnaX,pocetnaY);
 		Vector2 ptB=new Vector2(pocetnaX+velicinaX,pocetnaY);

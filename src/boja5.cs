@@ -7,10 +7,8 @@ public class boja5 : MonoBehaviour {
 
 	void Start () {
 		
-		Mesh mesh=new Mesh();
-		MeshFilter mf=new MeshFilter();
-		mf=(MeshFilter)gameObject.GetComponent("MeshFilter");
-		mesh=mf.mesh;
+		MeshFilter mf=(MeshFilter)gameObject.GetComponent("MeshFilter");
+		Mesh mesh=mf.mesh;
 		
 		Vector2 ptA=new Vector2(0.375f,0.125f);
 		Vector2 ptB=new Vector2(0.5f,0.125f);
