@@ -145,8 +145,7 @@ public class Galavana : MonoBehaviour
 		
 		GameObject.Find ("Kupi").SendMessage("Obustavi");
 		
-		int izdruge = 1;
-		PlayerPrefs.SetInt("izdruge",izdruge);
+		PlayerPrefs.SetInt("izdruge",1);
 	}
 	
 	
@@ -508,11 +507,8 @@ public class Galavana : MonoBehaviour
 			
 			if(iznakipoz == 4)
 			{
-				int dodatak = 0;
-				int brsekund = 0;
-				
-				brsekund = (int)Time.timeSinceLevelLoad;
-				dodatak = 10000/(brsekund*brsekund);
+				int brsekund = (int)Time.timeSinceLevelLoad;
+				int dodatak = 10000/(brsekund*brsekund);
 				
 				switch(indekslinija)
 				{
