@@ -274,7 +274,7 @@ public class Galavana : MonoBehaviour
 			
 					Kliknuto = true;
 					DugmeOK.SetActive(false);
-					DugmeOK.transform.localPosition = new Vector3(-3.06f,-1.3f+1.98f*(indekslinija+1),0);
+					DugmeOK.transform.localPosition = new Vector3(-3.06f,-1.3f+razlikavelikay*(indekslinija+1),0);
 					KrajLinije();
 				}
 				else if(hit.transform == DugmePauza.transform)
