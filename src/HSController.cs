@@ -36,7 +36,7 @@ public class HSController : MonoBehaviour {
 		
 		if (hs_get.error != null)
 		{
-			print("There was an error getting the high score: " + hs_get.error+"    "+hs_get.url.ToString());
+			print("There was an error getting the high score: " + hs_get.error+"    "+hs_get.url);
 		}
 		else
 		{
