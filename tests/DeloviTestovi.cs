@@ -3,7 +3,7 @@ using Xunit;
 using static Testovi.Igrac;
 
 namespace Testovi {
-	/// <summary>Jobs 22-24 of shared/JOBS.md: the components.</summary>
+	/// <summary>The components.</summary>
 	public class DeloviTestovi {
 		static Vector2[] Uv(GameObject g) => g.GetComponent<MeshFilter>().mesh.uv;
 

@@ -4,7 +4,7 @@ using Xunit;
 using static Testovi.Igrac;
 
 namespace Testovi {
-	/// <summary>Jobs 14-20 of shared/JOBS.md: the game (level 1).</summary>
+	/// <summary>The game (level 1).</summary>
 	public class IgraTestovi {
 		[Fact]
 		public void LinijaDajeCrneIBeleTacke() {

@@ -4,7 +4,7 @@ using Xunit;
 using static Testovi.Igrac;
 
 namespace Testovi {
-	/// <summary>Jobs 1-6 and 9-12 of shared/JOBS.md: the menu (level 0).</summary>
+	/// <summary>The menu (level 0).</summary>
 	public class MeniTestovi {
 		[Fact]
 		public void PrviStartImaPetZivotaZvukIReklame() {

@@ -5,8 +5,8 @@ using Xunit;
 using static Testovi.Igrac;
 
 namespace Testovi {
-	/// <summary>Jobs 7, 8, 13 and 21 of shared/JOBS.md: leaderboards, the Facebook user and score
-	/// submission, against the score server stand-in.</summary>
+	/// <summary>Leaderboards, the Facebook user and score submission, against the score
+	/// server stand-in.</summary>
 	public class ServerTestovi {
 		static string Strana(string strana) => new HttpClient().GetStringAsync(Server + strana).Result;
 
